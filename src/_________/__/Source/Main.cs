@@ -69,7 +69,7 @@ namespace PeldaVex
                         timeDateTimePicker.Value.Minute,
                         timeDateTimePicker.Value.Second);
 
-                    var paths = Directory.GetFiles(directoryTreeView.SelectedNode.FullPath);
+                    var paths = Directory.GetFiles(directoryTreeView.SelectedNode.FullPath + Path.DirectorySeparatorChar);
                     foreach (var path in paths)
                     {
                         //ファイル名一致による処理対象フィルタ
@@ -198,6 +198,7 @@ namespace PeldaVex
         public Main()
         {
             InitializeComponent();
+            directoryTreeView.PathSeparator = Path.DirectorySeparatorChar.ToString();
             CalcChoiceRadioButtons = new[] { calcNoneRadioButton, calcAddRadioButton, calcSubRadioButton };
             ChoiceTabPages = new[] { renameTabPage, dateTimeChangeTabPage };
 
@@ -369,7 +370,7 @@ namespace PeldaVex
             try
             {
                 // ディレクトリではなかったので帰る
-                if (!IsDirectory(e.Node.FullPath)) return;
+                if (!IsDirectory(e.Node.FullPath + Path.DirectorySeparatorChar)) return;
 
                 entries = Directory.GetFileSystemEntries($"{e.Node.FullPath}{Path.DirectorySeparatorChar}")
                                     .Select(m => Path.GetFileName(m))
@@ -389,7 +390,7 @@ namespace PeldaVex
                     try
                     {
                         // ディレクトリだったので[Loading]を挿入
-                        if (IsDirectory(Path.Combine(e.Node.FullPath, entry)))
+                        if (IsDirectory(Path.Combine(e.Node.FullPath + Path.DirectorySeparatorChar, entry)))
                         {
                             e.Node.Nodes.Add(entry, entry).Nodes.Add(SpecialNodeKey, "[Loading]");
                         }
@@ -475,7 +476,7 @@ namespace PeldaVex
         private void Main_SizeChanged(object sender, EventArgs e)
         {
             // 最大化中以外ならウィンドウサイズを記録する
-            if (WindowState == FormWindowState.Normal)
+            if (WindowState == FormWindowState.Normal && Config != null)
             {
                 Config.WindowSize = Size;
             }
