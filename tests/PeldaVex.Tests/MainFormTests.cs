@@ -1,5 +1,4 @@
 using System.Reflection;
-using PeldaVex;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
