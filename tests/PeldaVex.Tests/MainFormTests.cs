@@ -35,13 +35,12 @@ namespace PeldaVex.Tests
             return path;
         }
 
-        private static Config SavedConfig(string directory, Action<Config> change = null)
+        private void SavedConfig(Action<Config> change = null)
         {
             var config = Config.Default;
-            config.Directory = directory;
+            config.Directory = files;
             change?.Invoke(config);
             Config.Save(config);
-            return config;
         }
 
         private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
@@ -87,7 +86,7 @@ namespace PeldaVex.Tests
 
         private static void Rename(Main form, string before, string after, string filter = @"\.txt$")
         {
-            Find<TabControl>(form, "changerTabControl").SelectedTab = (TabPage)form.Controls.Find("renameTabPage", true).Single();
+            Find<TabControl>(form, "changerTabControl").SelectedTab = Find<TabPage>(form, "renameTabPage");
             Find<TextBox>(form, "beforeNameRegexTextBox").Text = before;
             Find<TextBox>(form, "afterNameRegexTextBox").Text = after;
             Find<TextBox>(form, "filterNameRegexTextBox").Text = filter;
@@ -110,7 +109,7 @@ namespace PeldaVex.Tests
         {
             var updated = new DateTime(2021, 3, 4, 5, 6, 7);
             File("a.txt", updated);
-            SavedConfig(files, c =>
+            SavedConfig(c =>
             {
                 c.Rename.BeforeNameRegex = "x(.)";
                 c.Rename.AfterNameRegex = "y$1";
@@ -145,7 +144,7 @@ namespace PeldaVex.Tests
         public void WarnsOfAConfigValueThatIsNoDateAndGoesOn()
         {
             File("a.txt");
-            SavedConfig(files, c => c.DateTimeChange.Date = "not a date");
+            SavedConfig(c => c.DateTimeChange.Date = "not a date");
 
             var shown = new List<string>();
             var form = Open(shown);
@@ -157,7 +156,7 @@ namespace PeldaVex.Tests
         [Fact]
         public void KeepsTheSettingsOnCloseAndRestoresThemOnTheNextStart()
         {
-            SavedConfig(files);
+            SavedConfig();
             var form = Open();
             form.Size = new Size(700, 520);
             Find<SplitContainer>(form, "bodySplitContainer").SplitterDistance = 210;
@@ -195,7 +194,7 @@ namespace PeldaVex.Tests
             File("b2.txt");
             File("2b.txt");
             File("c3.log");
-            SavedConfig(files);
+            SavedConfig();
 
             var form = Preview(f => Rename(f, @"^(.)(\d)\.txt$", "${2}${1}.txt"));
 
@@ -211,7 +210,7 @@ namespace PeldaVex.Tests
         {
             File("a.txt");
             File("b.txt");
-            SavedConfig(files);
+            SavedConfig();
             var set = new DateTime(2020, 1, 2, 10, 20, 30);
 
             foreach (var (radio, step) in new[] { ("calcAddRadioButton", 1), ("calcSubRadioButton", -1) })
@@ -243,7 +242,7 @@ namespace PeldaVex.Tests
         public void ExecutesOnlyWhenConfirmedAndReportsTheOutcome()
         {
             File("a1.txt");
-            SavedConfig(files);
+            SavedConfig();
             var form = Open();
             Rename(form, @"^(.)(\d)\.txt$", "${2}${1}.txt");
             var execute = Find<Button>(form, "executeButton");
@@ -268,7 +267,7 @@ namespace PeldaVex.Tests
         public void ExecutesTheCheckedTimes()
         {
             var path = File("a.txt", new DateTime(2001, 1, 1));
-            SavedConfig(files);
+            SavedConfig();
             var set = new DateTime(2020, 1, 2, 10, 20, 30);
             var form = Open();
             Find<TabControl>(form, "changerTabControl").SelectedIndex = 1;
@@ -287,7 +286,7 @@ namespace PeldaVex.Tests
         public void ShowsAnExceptionForABadRegexAndClearsTheList()
         {
             File("a.txt");
-            SavedConfig(files);
+            SavedConfig();
             var form = Open();
             Rename(form, "(", "x", ".");
 
@@ -303,7 +302,7 @@ namespace PeldaVex.Tests
             File("b.txt", new DateTime(2020, 1, 1));
             File("a.txt", new DateTime(2022, 1, 1));
             File("c.txt", new DateTime(2021, 1, 1));
-            SavedConfig(files);
+            SavedConfig();
             var form = Open();
             var list = Find<ListView>(form, "fileListView");
             var sorter = (ListViewColumnSorter)list.ListViewItemSorter;
@@ -323,7 +322,7 @@ namespace PeldaVex.Tests
             Directory.CreateDirectory(Path.Combine(files, "sub"));
             Directory.CreateDirectory(Path.Combine(files, "gone"));
             System.IO.File.WriteAllText(Path.Combine(files, "sub", "s.txt"), "");
-            SavedConfig(files);
+            SavedConfig();
             var form = Open();
             var tree = Find<TreeView>(form, "directoryTreeView");
 
