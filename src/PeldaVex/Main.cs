@@ -97,7 +97,7 @@ namespace PeldaVex
                     {
                         foreach (ListViewItem item in fileListView.Items)
                         {
-                            var tag = ((ChangeInfo rCI, FileInfo fileInfo))item.Tag;
+                            var tag = ((ChangeInfo changeInfo, FileInfo fileInfo))item.Tag;
                             var fileInfo = tag.fileInfo;
 
                             var name = item.Text;
@@ -105,7 +105,7 @@ namespace PeldaVex
                             var createDateTime = fileInfo.CreationTime;
                             var updateDateTime = fileInfo.LastWriteTime;
                             var accessDateTime = fileInfo.LastAccessTime;
-                            var backColour = Color.FromArgb(item.BackColor.ToArgb() ^ 0xffffff);
+                            var backColor = Color.FromArgb(item.BackColor.ToArgb() ^ 0xffffff);
                             var foreColor = Color.FromArgb(item.ForeColor.ToArgb() ^ 0xffffff);
                             var exists = false;
                             var changeInfo = new ChangeInfo();
@@ -178,7 +178,7 @@ namespace PeldaVex
 
                             if (exists)
                             {
-                                item.BackColor = backColour;
+                                item.BackColor = backColor;
                                 item.ForeColor = foreColor;
                                 item.Tag = (changeInfo, tag.fileInfo);
                             }
